@@ -12,7 +12,7 @@ public class Lift : MonoBehaviour
     public bool _inRange;
     private bool _isComplete;
     [SerializeField] private GameObject interaction_Indicator; //The key indicator
-    [SerializeField] private Lobby_Pause pause_Menu; //This provides us a reference for disallowing the interaction
+    [SerializeField] private Pause_Menu pause_Menu; //This provides us a reference for disallowing the interaction
     [SerializeField] private Level_Select level_Select; 
     [SerializeField] private Image progress_Indicator;
     [SerializeField] private GameObject please_Select;
