@@ -51,8 +51,9 @@ public class Pause_Menu : MonoBehaviour
     }
     public void Quit() {
         selectUI.Play();
-        // Invoke with a delay runs on scaled time, so if Quit is reached while paused (timeScale
-        // 0) LeaveGame is never called until time resumes.
+        // Invoke with a delay runs on scaled time, so timeScale is set back to 1 here, or Quit
+        // reached while paused would never call LeaveGame.
+        Time.timeScale = 1;
         Invoke("LeaveGame", 1f);
     }
     private void LeaveGame() {
