@@ -25,8 +25,6 @@ namespace UnityEngine {
             Engine.objects.Add(this);
         }
 
-        public static GameObject Find(string name) => Engine.objects.Find(o => o.name == name && o.activeInHierarchy);
-
         public Component AddComponent(Type type) {
             var component = (Component)Activator.CreateInstance(type);
             component.gameObject = this;
