@@ -118,8 +118,8 @@ public static class Example
                 case "show": Show(Find(words[1])); break;
                 default: Console.WriteLine($"unknown command: {words[0]}"); break;
             }
-        } catch (ArgumentException e) {
-            Console.WriteLine(e.Message);
+        } catch (Exception e) when (e is ArgumentException or FormatException or IndexOutOfRangeException) {
+            Console.WriteLine(e is IndexOutOfRangeException ? $"missing number: {line}" : e.Message);
         }
         return !quit;
     }
@@ -162,6 +162,10 @@ public static class Example
                     : m is PropertyInfo p && p.GetMethod.IsPublic ? (m.Name, p.GetValue(script)) : (null, null))
                 .Where(m => m.Name != null)
                 .Select(m => $"{m.Name} {(m.Item2 is IEnumerable e && m.Item2 is not string ? string.Join(" ", e.Cast<object>()) : m.Item2)}");
+            // A collider's line names the objects whose colliders it ignores.
+            var ignored = Engine.objects.SelectMany(x => x.components.OfType<Collider2D>())
+                .Where(c => script is Collider2D own && Physics2D.GetIgnoreCollision(own, c)).Select(c => c.name);
+            if (ignored.Any()) shown = shown.Append($"ignores {string.Join(" ", ignored)}");
             Console.WriteLine($"  {script.GetType().Name}: {string.Join(", ", shown)}");
         }
     }
