@@ -163,9 +163,11 @@ public static class Example
                 .Where(m => m.Name != null)
                 .Select(m => $"{m.Name} {(m.Item2 is IEnumerable e && m.Item2 is not string ? string.Join(" ", e.Cast<object>()) : m.Item2)}");
             // A collider's line names the objects whose colliders it ignores.
-            var ignored = Engine.objects.SelectMany(x => x.components.OfType<Collider2D>())
-                .Where(c => script is Collider2D own && Physics2D.GetIgnoreCollision(own, c)).Select(c => c.name);
-            if (ignored.Any()) shown = shown.Append($"ignores {string.Join(" ", ignored)}");
+            if (script is Collider2D own) {
+                var ignored = string.Join(" ", Engine.objects.SelectMany(x => x.components.OfType<Collider2D>())
+                    .Where(c => Physics2D.GetIgnoreCollision(own, c)).Select(c => c.name));
+                if (ignored != "") shown = shown.Append($"ignores {ignored}");
+            }
             Console.WriteLine($"  {script.GetType().Name}: {string.Join(", ", shown)}");
         }
     }
