@@ -43,7 +43,7 @@ public class Enemy : MonoBehaviour {
             targetPos = posA.position;
         }
 
-        if (anim.GetBool("isMoving") || enemy_Current_Health == 1)
+        if (anim.GetBool("isMoving") && enemy_Current_Health > 0)
         {
             transform.position = Vector3.MoveTowards(transform.position, targetPos, speed * Time.deltaTime);
         }

@@ -44,7 +44,7 @@ public class Lift : MonoBehaviour
 
     private void Interact(float vt) { 
         // Only positive input counts. With keys, GetAxisRaw gives -1, 0 or 1.
-        if (vt > 0) { //If the up key is being held...
+        if (vt > 0 && !_isComplete) { //If the up key is being held, and the bar has not yet filled...
             // Cleared while holding so the reset branch waits for the key to be released.
             _shouldUpdate = false;
             indicator_Timer += Time.deltaTime; //Increment the timer

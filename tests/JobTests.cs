@@ -1,4 +1,6 @@
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -64,6 +66,14 @@ public class JobTests
         var x = enemy.position.x;
         Run("enter Player Enemy_Range", "wait 0.5");
         Assert.Equal(x, enemy.position.x);
+        Run("wait 1.3", "enter Attack Enemy", "enter Attack Enemy", "enter Player Enemy_Range");
+        x = enemy.position.x;
+        Run("wait 0.5");
+        Assert.Equal(x, enemy.position.x); // at health 1 too
+        Run("wait 0.3", "enter Attack Enemy");
+        x = enemy.position.x;
+        Run("wait 0.5");
+        Assert.Equal(x, enemy.position.x); // and once dead
     }
 
     [Fact]
@@ -122,7 +132,11 @@ public class JobTests
         Assert.InRange(progress.fillAmount, 0.45f, 0.55f);
         Run("hold Vertical 0", "wait 0.05");
         Assert.Equal(0, progress.fillAmount);
+        var fired = 0;
+        var triggerEvent = typeof(Lift).GetField("triggerEvent", BindingFlags.NonPublic | BindingFlags.Instance);
+        ((UnityEvent)triggerEvent.GetValue(Find("Lift").GetComponent<Lift>())).AddListener(() => fired++);
         Run("hold Vertical 1", "wait 4");
+        Assert.Equal(1, fired);
         Assert.Equal("Lobby", Scene);
         Run("wait 0.1");
         Assert.Equal("Level_1", Scene);
