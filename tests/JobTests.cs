@@ -63,17 +63,17 @@ public class JobTests
         Run("wait 0.7");
         Assert.InRange(enemy.position.x, 2f, 2.8f);
         Assert.Equal(1, enemy.localScale.x);
-        var x = enemy.position.x;
-        Run("enter Player Enemy_Range", "wait 0.5");
-        Assert.Equal(x, enemy.position.x);
+        void StaysPutFor0_5s() {
+            var x = enemy.position.x;
+            Run("wait 0.5");
+            Assert.Equal(x, enemy.position.x);
+        }
+        Run("enter Player Enemy_Range");
+        StaysPutFor0_5s();
         Run("wait 1.3", "enter Attack Enemy", "enter Attack Enemy", "enter Player Enemy_Range");
-        x = enemy.position.x;
-        Run("wait 0.5");
-        Assert.Equal(x, enemy.position.x); // at health 1 too
+        StaysPutFor0_5s(); // at health 1 too
         Run("wait 0.3", "enter Attack Enemy");
-        x = enemy.position.x;
-        Run("wait 0.5");
-        Assert.Equal(x, enemy.position.x); // and once dead
+        StaysPutFor0_5s(); // and once dead
     }
 
     [Fact]
