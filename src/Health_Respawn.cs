@@ -61,7 +61,7 @@ public class Health_Respawn : MonoBehaviour
         // Turning off simulation stops contacts and gravity during the animation. Clearing
         // velocity stops old momentum returning when it is turned back on.
         GetComponent<Rigidbody2D>().simulated = false;
-        GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+        GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         yield return new WaitForSeconds(duration);
         GetComponent<Rigidbody2D>().simulated = true;
         GetComponent<PlayerMovement>().enabled = true;
