@@ -5,9 +5,10 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of the game, built by example/ and driven by its typed commands. The stand-in's
-// state is static, so the tests run one at a time (one class) and each starts from a fresh load.
-public class JobTests
+// One test for each thing the game does, built by example/ and driven by its typed commands. The
+// stand-in's state is static, so the tests run one at a time (one class) and each starts from a
+// fresh load.
+public class GameTests
 {
     private static void Load(int scene) {
         Time.timeScale = 1;
